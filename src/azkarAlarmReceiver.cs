@@ -1,0 +1,84 @@
+using Android.App;
+using Android.Content;
+using System;
+using System.Collections.Generic;
+using slidingTap.DbHelper;
+
+
+namespace slidingTap
+{
+    /// <summary>
+    /// Posts a remembrance notification that opens douaDetails on the matching prayer text.
+    /// </summary>
+    [BroadcastReceiver]
+    [IntentFilter(new[] { "com.syretec.ACTION_ALARM_Sabah", "com.syretec.ACTION_ALARM_Masa", "com.syretec.ACTION_ALARM_Up", "com.syretec.ACTION_ALARM_Sleep" })]
+    public class azkarAlarmReceiver : BroadcastReceiver
+    {
+        private QuranDB sq;
+        private List<prayesTable> table;
+        public override void OnReceive(Context context, Intent intent)
+        {
+
+            string s = "";
+
+            // Stays -1 for an action outside the four handled ones, and the notification is still
+            // posted with empty text.
+            int i = -1;
+            sq = new QuranDB();
+            // Indexes 0–2 below assume the prayers table has at least three rows; fewer throws
+            // ArgumentOutOfRangeException.
+            table = sq.selectAllPrayes();
+            Intent notifyIntent = new Intent(context, typeof(douaDetails));
+
+            if (intent.Action.Equals("com.syretec.ACTION_ALARM_Sabah"))
+            {
+                s = "عزيزي المسلم حان الان وقت اذكار الصباح";
+                i = 11;
+                notifyIntent.PutExtra("titel", table[2].pName);
+                notifyIntent.PutExtra("details", table[2].details);
+
+
+            }
+            else if (intent.Action.Equals("com.syretec.ACTION_ALARM_Masa"))
+            {
+                s = "عزيزي المسلم حان الان وقت اذكار المساء";
+                i = 22;
+                notifyIntent.PutExtra("titel", table[2].pName);
+                notifyIntent.PutExtra("details", table[2].details);
+
+            }
+            else if (intent.Action.Equals("com.syretec.ACTION_ALARM_Up"))
+            {
+                s = "عزيزي المسلم حان الان وقت اذكار الاستيقاظ";
+                i = 33;
+                notifyIntent.PutExtra("titel", table[0].pName);
+                notifyIntent.PutExtra("details", table[0].details);
+
+            }
+            else if (intent.Action.Equals("com.syretec.ACTION_ALARM_Sleep"))
+            {
+                s = "عزيزي المسلم حان الان وقت اذكار النوم";
+                i = 44;
+                notifyIntent.PutExtra("titel", table[1].pName);
+                notifyIntent.PutExtra("details", table[1].details);
+
+            }
+           
+                // Fixed request code 54 with UpdateCurrent: all remembrance notifications share
+                // one PendingIntent, so tapping an older one opens the extras of the latest.
+                PendingIntent pendingIntent = PendingIntent.GetActivity(context, 54, notifyIntent, PendingIntentFlags.UpdateCurrent);
+                Notification n = new Notification.Builder(context).SetContentIntent(pendingIntent).SetContentTitle("موعد الأذكار").SetContentText(s).SetAutoCancel(true).SetPriority((int)NotificationPriority.High).SetVibrate(new long[0]).SetDefaults(NotificationDefaults.Sound).SetSmallIcon(Resource.Drawable.icon).Build();
+
+                NotificationManager notificationManager = context.GetSystemService(Context.NotificationService) as NotificationManager;
+                // Ids 11, 22, 33 and 44 keep each remembrance kind separate from the prayer ids
+                // 0–5.
+                notificationManager.Notify(i, n);
+            
+
+
+
+        }
+
+
+    }
+}
