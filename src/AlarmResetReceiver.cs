@@ -383,8 +383,7 @@ public class AlarmResetReceiver: BroadcastReceiver
 
 
 	// details of douaa and azkar
-	[Activity (Label = "douaDetails")]
-	public class douaDetails : MyCustomActivity
+	public partial class douaDetails : MyCustomActivity
 	{
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{

@@ -29,7 +29,7 @@ namespace slidingTap
     /// "details" extras.
     /// </summary>
     [Activity(Label = "DouaDetails", Icon = "@drawable/douaIcon2", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class douaDetails : MyCustomActivity
+    public partial class douaDetails : MyCustomActivity
     {
 
         #region
@@ -41,45 +41,6 @@ namespace slidingTap
         private string details;
         #endregion
         #region On create
-
-        protected override void OnCreate(Bundle savedInstanceState)
-        {
-
-            base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.douaDetails);
-            AdView mAdView = FindViewById<AdView>(Resource.Id.adView2);
-            AdRequest adRequest = new AdRequest.Builder().Build();
-            mAdView.LoadAd(adRequest);
-            ActionBar.SetDisplayHomeAsUpEnabled(true);
-            // Defaults keep the screen usable when opened without extras.
-            titel = Intent.GetStringExtra("titel") ?? "Data not available";
-            details = Intent.GetStringExtra("details") ?? "Data not available";
-
-            Title = titel;
-            
-           
-            // fontPath comes from the GlobalClass static import.
-            Typeface tfhead = Typeface.CreateFromAsset(Assets, fontPath);
-
-        }
-
-        public override bool OnOptionsItemSelected(IMenuItem item)
-        {
-            switch (item.ItemId)
-            {
-                // The up arrow just finishes this activity, returning to whatever launched it.
-                case Android.Resource.Id.Home:
-                    // app icon in action bar clicked; go home
-                    Finish();
-                    break;
-
-            }
-            return base.OnOptionsItemSelected(item);
-        }
-
-       
-
-     
 
         #endregion
 

@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+[assembly: global::Android.Runtime.ResourceDesignerAttribute("slidingTap.Resource", IsApplication=true)]
+
 namespace slidingTap {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public class Resource {
@@ -170,6 +172,22 @@ namespace slidingTap {
 			public const int up = 2130837552;
 			
 			public const int whihtBackground = 2130837553;
+			
+			public const int auth = 2130837554;
+			
+			public const int douaIcon2 = 2130837555;
+			
+			public const int icon = 2130837556;
+			
+			public const int pause = 2130837557;
+			
+			public const int play = 2130837558;
+			
+			public const int quietMood = 2130837559;
+			
+			public const int rowchek = 2130837560;
+			
+			public const int speaker = 2130837561;
 			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -379,6 +397,114 @@ namespace slidingTap {
 			
 			public const int wide = 2131296261;
 			
+			public const int addQuran = 2131296355;
+			
+			public const int adView_x = 2131296356;
+			
+			public const int adViewU = 2131296357;
+			
+			public const int asrMethod_linear = 2131296358;
+			
+			public const int asrMethod_txt = 2131296359;
+			
+			public const int automaticBt = 2131296360;
+			
+			public const int azkarMasa_ck = 2131296361;
+			
+			public const int azkarMasa_linear = 2131296362;
+			
+			public const int azkarMasaTime_txt = 2131296363;
+			
+			public const int azkarSabah_ck = 2131296364;
+			
+			public const int azkarSabah_linear = 2131296365;
+			
+			public const int azkarSabahTime_txt = 2131296366;
+			
+			public const int azkarSleep_ck = 2131296367;
+			
+			public const int azkarSleep_linear = 2131296368;
+			
+			public const int azkarSleepTime_txt = 2131296369;
+			
+			public const int azkarUp_ck = 2131296370;
+			
+			public const int azkarUp_linear = 2131296371;
+			
+			public const int azkarUpTime_txt = 2131296372;
+			
+			public const int button3 = 2131296373;
+			
+			public const int delay_ck = 2131296374;
+			
+			public const int delay_linear = 2131296375;
+			
+			public const int douaDetails = 2131296376;
+			
+			public const int douaTitle = 2131296377;
+			
+			public const int editText1 = 2131296378;
+			
+			public const int gridView = 2131296379;
+			
+			public const int listQuranname = 2131296380;
+			
+			public const int location_linear = 2131296381;
+			
+			public const int location_txt = 2131296382;
+			
+			public const int mainDetailsActivity_AdView = 2131296383;
+			
+			public const int northMethod_linear = 2131296384;
+			
+			public const int northMethod_txt = 2131296385;
+			
+			public const int notify_linear = 2131296386;
+			
+			public const int notify_txt = 2131296387;
+			
+			public const int notifyType_linear = 2131296388;
+			
+			public const int notifyWay_txt = 2131296389;
+			
+			public const int prayMethod_linear = 2131296390;
+			
+			public const int prayMethod_txt = 2131296391;
+			
+			public const int setting = 2131296392;
+			
+			public const int share = 2131296393;
+			
+			public const int Sora_nameTitle = 2131296394;
+			
+			public const int soraList_grid = 2131296395;
+			
+			public const int startPause = 2131296396;
+			
+			public const int tabAdaayLayout_ListView = 2131296397;
+			
+			public const int tabAdaayListItem_Title = 2131296398;
+			
+			public const int tapName = 2131296399;
+			
+			public const int textView3 = 2131296400;
+			
+			public const int textView345 = 2131296401;
+			
+			public const int textView4 = 2131296402;
+			
+			public const int theme_linear = 2131296403;
+			
+			public const int theme_txt = 2131296404;
+			
+			public const int txtAya = 2131296405;
+			
+			public const int txtDate = 2131296406;
+			
+			public const int txtInfo = 2131296407;
+			
+			public const int viewPagerU = 2131296408;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -447,6 +573,50 @@ namespace slidingTap {
 			
 			public const int splashLayout = 2130903062;
 			
+			public const int ayaDialogFragment = 2130903063;
+			
+			public const int azanActivity = 2130903064;
+			
+			public const int cityDilogBox = 2130903065;
+			
+			public const int douaDetails = 2130903066;
+			
+			public const int followTable = 2130903067;
+			
+			public const int googleLocationDialogFragment = 2130903068;
+			
+			public const int listenFragment = 2130903069;
+			
+			public const int locationDilogBox = 2130903070;
+			
+			public const int locationLayout = 2130903071;
+			
+			public const int mainTable = 2130903072;
+			
+			public const int playerActivity = 2130903073;
+			
+			public const int prayTable = 2130903074;
+			
+			public const int prayTimeFragment = 2130903075;
+			
+			public const int quranSoarActvity = 2130903076;
+			
+			public const int rowDetail = 2130903077;
+			
+			public const int setting = 2130903078;
+			
+			public const int soraList = 2130903079;
+			
+			public const int splashActivity = 2130903080;
+			
+			public const int suwarGridItem = 2130903081;
+			
+			public const int tabAdaayLayout = 2130903082;
+			
+			public const int tabAdaayListItemLayout = 2130903083;
+			
+			public const int upper_text_view = 2130903084;
+			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -458,6 +628,8 @@ namespace slidingTap {
 		public class Menu {
 			
 			public const int mainMenu = 2131230720;
+			
+			public const int topMenu = 2131230721;
 			
 			static Menu() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -559,6 +731,14 @@ namespace slidingTap {
 			
 			public const int store_picture_title = 2131034138;
 			
+			public const int interstitialAdUnitID = 2131034157;
+			
+			public const int sCount = 2131034158;
+			
+			public const int sName = 2131034159;
+			
+			public const int sNo = 2131034160;
+			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -582,6 +762,14 @@ namespace slidingTap {
 			public const int lightFirst = 2131165187;
 			
 			public const int lightSecond = 2131165189;
+			
+			public const int LightTheme = 2131165191;
+			
+			public const int LightTheme2 = 2131165192;
+			
+			public const int LightTheme3 = 2131165193;
+			
+			public const int LightTheme4 = 2131165194;
 			
 			static Style() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
