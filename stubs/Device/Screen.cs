@@ -136,7 +136,7 @@ namespace StandIn
             }
             if (dialog is AlertDialog alert)
             {
-                s.AppendLine("dialog: " + alert.TitleText);
+                s.AppendLine(("dialog: " + alert.TitleText).TrimEnd());
                 if (alert.Message != null) s.AppendLine("  " + alert.Message.Trim());
                 if (alert.Items != null)
                     for (int i = 0; i < alert.Items.Length; i++)
