@@ -81,6 +81,7 @@ namespace slidingTap
                 Intent notifyIntent = new Intent(context, typeof(MainActivity));
                 
                 notifyIntent.PutExtra("location", "true");
+                MainActivity.fromWhere = "location";
              
                 
                 

@@ -44,18 +44,18 @@ namespace slidingTap
         }
 
         /// <summary>
-        /// The automaticBt button reports "manual" and button1 reports "auto"; callers receive
+        /// The automaticBt button reports "auto" and button1 reports "manual"; callers receive
         /// exactly these strings.
         /// </summary>
         private void Bt2_Click(object sender, EventArgs e)
         {
-            _dateSelectedHandler("manual");
+            _dateSelectedHandler("auto");
             Dismiss();
         }
 
         private void Bt1_Click(object sender, EventArgs e)
         {
-            _dateSelectedHandler("auto");
+            _dateSelectedHandler("manual");
             Dismiss();
         }
 

@@ -595,11 +595,11 @@ namespace slidingTap.helperClasses
             string[] mTimePray = new string[6];
             for (int i = 0; i < 6; ++i)
             {
-                // The sixth slot takes times[6], so times[5] from PrayTime is left out of the
-                // result.
-                if (i == 5)
+                // The Maghrib and Isha slots take times[5] and times[6], so times[4], PrayTime's
+                // sunset, is left out of the result.
+                if (i >= 4)
                 {
-                    mTimePray[i] = times[6];
+                    mTimePray[i] = times[i + 1];
                 }
                 else
                 {

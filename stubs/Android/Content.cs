@@ -92,6 +92,7 @@ namespace Android.Content
         public string GetStringExtra(string name) => Extras.Get(name) as string;
         public int GetIntExtra(string name, int defaultValue) => Extras.Get(name) is int i ? i : defaultValue;
         internal void ReplaceExtras(Intent from) => Extras = from.Extras.Copy();
+        internal Intent Copy() => new Intent { Component = Component, Action = Action, Type = Type, Flags = Flags, Extras = Extras.Copy() };
 
         public static Intent CreateChooser(Intent target, string title) =>
             new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);

@@ -19,7 +19,7 @@ namespace Android.Media
             void OnAudioFocusChange(AudioFocus focusChange);
         }
 
-        readonly System.Collections.Generic.List<IOnAudioFocusChangeListener> holders = new System.Collections.Generic.List<IOnAudioFocusChangeListener>();
+        System.Collections.Generic.List<object> holders => Device.Current.AudioFocus;
 
         /// <summary>A request takes focus from the holder, which is told of the loss on the loop.</summary>
         public AudioFocusRequest RequestAudioFocus(IOnAudioFocusChangeListener l, Stream streamType, AudioFocus durationHint)
@@ -27,7 +27,7 @@ namespace Android.Media
             holders.Remove(l);
             if (holders.Count > 0)
             {
-                var loser = holders[holders.Count - 1];
+                var loser = (IOnAudioFocusChangeListener)holders[holders.Count - 1];
                 Device.Current.Loop.Post(() => loser.OnAudioFocusChange(AudioFocus.Loss));
             }
             holders.Add(l);
@@ -59,7 +59,14 @@ namespace Android.Media
             public int Percent { get; }
         }
 
+        public MediaPlayer() { Device.Current.Players.Add(this); }
+
         public bool IsPlaying => playing && !released;
+
+        /// <summary>What the device's screen says of this player.</summary>
+        internal string Describe() => prepared
+            ? $"{Path.GetFileName(source)} {(IsPlaying ? "playing" : "paused")} {TimeSpan.FromMilliseconds(CurrentPosition):m\\:ss} of {TimeSpan.FromMilliseconds(duration):m\\:ss}"
+            : null;
         public int Duration => prepared ? duration : 0;
 
         public int CurrentPosition => playing
@@ -164,6 +171,7 @@ namespace Android.Media
         {
             Stop();
             released = true;
+            Device.Current.Players.Remove(this);
         }
     }
 }

@@ -14,6 +14,7 @@ namespace StandIn
         public static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
         readonly Type resource;
         readonly Dictionary<string, string> strings = new Dictionary<string, string>();
+        public readonly Dictionary<string, string> StyleParents = new Dictionary<string, string>();
         public readonly string BaseDir;
 
         public AppResources(Assembly app)
@@ -24,8 +25,13 @@ namespace StandIn
             var values = Path.Combine(BaseDir, "Resources", "values");
             if (Directory.Exists(values))
                 foreach (var file in Directory.GetFiles(values, "*.xml"))
-                    foreach (var s in XDocument.Load(file).Root.Elements("string"))
+                {
+                    var root = XDocument.Load(file).Root;
+                    foreach (var s in root.Elements("string"))
                         strings[(string)s.Attribute("name")] = s.Value;
+                    foreach (var s in root.Elements("style"))
+                        StyleParents[(string)s.Attribute("name")] = (string)s.Attribute("parent");
+                }
         }
 
         Type Kind(string kind, bool framework) => framework

@@ -138,6 +138,8 @@ namespace StandIn
             if (existing != null && attr?.LaunchMode == Android.Content.PM.LaunchMode.SingleTask)
             {
                 foreach (var above in Stack.Skip(Stack.IndexOf(existing) + 1).ToList()) Destroy(above);
+                // The instance takes the new intent between OnPause and OnResume.
+                existing.PerformPause();
                 existing.PerformRestart();
                 return;
             }

@@ -68,6 +68,8 @@ namespace StandIn
             Alarms.Clear();
             PendingIntents.Clear();
             Notifications.Clear();
+            Players.Clear();
+            AudioFocus.Clear();
             services.Clear();
             locationListeners.Clear();
             InBackground = false;
@@ -108,7 +110,7 @@ namespace StandIn
             if (top == null) s.AppendLine(Stack.Count == 0 ? "[home screen]" : "[home screen: the app is in the background]");
             else
             {
-                var theme = top.ThemeName ?? top.GetType().GetCustomAttribute<ActivityAttribute>()?.Theme;
+                var theme = top.ThemeName != null ? $"{top.ThemeName} ({Res.StyleParents.GetValueOrDefault(top.ThemeName)})" : top.GetType().GetCustomAttribute<ActivityAttribute>()?.Theme;
                 s.AppendLine($"[{top.GetType().Name}] {top.Title}" + (theme != null ? "  theme: " + theme : ""));
                 var bar = top.ActionBar;
                 if (bar.Tabs.Count > 0)
@@ -121,6 +123,8 @@ namespace StandIn
             }
             foreach (var e in Events) s.AppendLine(e);
             Events.Clear();
+            foreach (var sound in Players.Select(p => p.Describe()).Where(d => d != null)) s.AppendLine("sound: " + sound);
+            if (AudioFocus.Count > 0) s.AppendLine("audio focus: " + AudioFocus.Last().GetType().Name);
             for (int i = 0; i < Notifications.Count; i++)
                 s.AppendLine($"notification {i}: {Notifications[i].Notification.Title} | {Notifications[i].Notification.Text}");
             s.AppendLine($"alarms set: {Alarms.Count}");

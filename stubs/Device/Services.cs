@@ -18,6 +18,8 @@ namespace StandIn
         public readonly List<Android.App.PendingIntent> PendingIntents = new List<Android.App.PendingIntent>();
         public readonly List<Alarm> Alarms = new List<Alarm>();
         public readonly List<(int Id, Notification Notification)> Notifications = new List<(int, Notification)>();
+        public readonly List<object> AudioFocus = new List<object>();
+        public readonly List<Android.Media.MediaPlayer> Players = new List<Android.Media.MediaPlayer>();
         public bool NetworkOn = true;
         public bool LocationOn;
         public (double Latitude, double Longitude)? Position;
@@ -42,7 +44,8 @@ namespace StandIn
         /// <summary>One pending intent stands for each kind, request code, action and target.</summary>
         public Android.App.PendingIntent PendingIntent(string kind, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            var wanted = new Android.App.PendingIntent { Kind = kind, RequestCode = requestCode, Intent = intent };
+            // The pending intent keeps a copy: later changes to the caller's intent do not reach it.
+            var wanted = new Android.App.PendingIntent { Kind = kind, RequestCode = requestCode, Intent = intent.Copy() };
             var existing = PendingIntents.FirstOrDefault(p => p.SameAs(wanted));
             if (flags.HasFlag(PendingIntentFlags.NoCreate)) return existing;
             if (existing != null && flags.HasFlag(PendingIntentFlags.CancelCurrent))
