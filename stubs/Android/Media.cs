@@ -89,8 +89,11 @@ namespace Android.Media
         {
             var path = source;
             var gen = ++generation;
-            Task.Run(() => Read(path)).ContinueWith(t => Device.Current.Loop.Post(() =>
+            var loop = Device.Current.Loop;
+            loop.BeginWork();
+            Task.Run(() => Read(path)).ContinueWith(t => loop.Post(() =>
             {
+                loop.EndWork();
                 if (gen != generation || released) return;
                 if (t.IsFaulted)
                 {

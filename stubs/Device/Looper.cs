@@ -15,7 +15,21 @@ namespace StandIn
         readonly Stopwatch clock = Stopwatch.StartNew();
         long seq;
 
+        int busy;
+
         public long Now => clock.ElapsedMilliseconds;
+
+        /// <summary>Work in flight on another thread that will post back: settling waits for it as for posted work.</summary>
+        public void BeginWork() => Interlocked.Increment(ref busy);
+
+        public void EndWork()
+        {
+            lock (gate)
+            {
+                busy--;
+                Monitor.PulseAll(gate);
+            }
+        }
 
         public void Post(Action work, long delayMs = 0)
         {
@@ -45,6 +59,7 @@ namespace StandIn
         {
             var previous = Current;
             SetSynchronizationContext(this);
+            long busyLimit = Math.Max(deadline, Now + lookAhead);
             try
             {
                 while (true)
@@ -56,8 +71,9 @@ namespace StandIn
                         long limit = Math.Max(deadline, Now + lookAhead);
                         if (next == null || next.Due > limit)
                         {
-                            if (Now >= deadline) return;
-                            Monitor.Wait(gate, (int)Math.Min(deadline - Now, next == null ? int.MaxValue : next.Due - Now));
+                            long until = busy > 0 ? Math.Max(deadline, busyLimit) : deadline;
+                            if (Now >= until) return;
+                            Monitor.Wait(gate, (int)Math.Min(until - Now, next == null ? int.MaxValue : next.Due - Now));
                             continue;
                         }
                         if (next.Due > Now)

@@ -174,6 +174,7 @@ namespace StandIn
             if (withType) parts.Add(v.GetType().Name);
             if (v is TextView t && t.Text != "") parts.Add("\"" + t.Text.Replace("\r", "").Replace("\n", " / ") + "\"");
             if (v is CheckBox c) parts.Add(c.Checked ? "[x]" : "[ ]");
+            if (v is ProgressBar p) parts.Add($"{p.Progress}/{p.Max}");
             if (!v.Enabled) parts.Add("(disabled)");
             if (v.BackgroundResource != 0) parts.Add("bg=" + Res.Name("Drawable", v.BackgroundResource));
             if (v is ImageView i && i.ImageResource != 0) parts.Add("img=" + Res.Name("Drawable", i.ImageResource));
