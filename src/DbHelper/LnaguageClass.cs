@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace slidingTap.DbHelper
 {
@@ -8,44 +9,30 @@ namespace slidingTap.DbHelper
     /// </summary>
     public class LnaguageClass
     {
-        static readonly Dictionary<string, int> servers = new Dictionary<string, int>
+        static readonly (string ServerName, string RealName, int Server)[] reciters =
         {
-            { "afs", 8 },
-            { "basit", 7 },
-            { "husr", 13 },
-            { "minsh", 10 },
-            { "sds", 11 },
-            { "shur", 7 },
-            { "maher", 12 },
-            { "ajm", 10 },
-            { "s_gmd", 7 },
-            { "shatri", 11 },
-            { "jleel", 10 },
-            { "yasser", 11 },
+            ("afs", "مشاري راشد العفاسي", 8),
+            ("basit", "عبد الباسط عبد الصمد", 7),
+            ("husr", "محمود خليل الحصري", 13),
+            ("minsh", "محمد صديق المنشاوي", 10),
+            ("sds", "عبد الرحمن السديس", 11),
+            ("shur", "سعود الشريم", 7),
+            ("maher", "ماهر المعيقلي", 12),
+            ("ajm", "أحمد بن علي العجمي", 10),
+            ("s_gmd", "سعد الغامدي", 7),
+            ("shatri", "أبو بكر الشاطري", 11),
+            ("jleel", "خالد الجليل", 10),
+            ("yasser", "ياسر الدوسري", 11),
         };
 
         public List<AuthorClass> AutherList()
         {
-            return new List<AuthorClass>
-            {
-                new AuthorClass("afs", "مشاري راشد العفاسي"),
-                new AuthorClass("basit", "عبد الباسط عبد الصمد"),
-                new AuthorClass("husr", "محمود خليل الحصري"),
-                new AuthorClass("minsh", "محمد صديق المنشاوي"),
-                new AuthorClass("sds", "عبد الرحمن السديس"),
-                new AuthorClass("shur", "سعود الشريم"),
-                new AuthorClass("maher", "ماهر المعيقلي"),
-                new AuthorClass("ajm", "أحمد بن علي العجمي"),
-                new AuthorClass("s_gmd", "سعد الغامدي"),
-                new AuthorClass("shatri", "أبو بكر الشاطري"),
-                new AuthorClass("jleel", "خالد الجليل"),
-                new AuthorClass("yasser", "ياسر الدوسري"),
-            };
+            return reciters.Select(r => new AuthorClass(r.ServerName, r.RealName)).ToList();
         }
 
         public static int serverNumber(string ServerName)
         {
-            return servers[ServerName];
+            return reciters.First(r => r.ServerName == ServerName).Server;
         }
     }
 }

@@ -49,7 +49,6 @@ namespace Android.Content
         public virtual Context ApplicationContext => Device.Current.AppContext;
         public virtual LayoutInflater LayoutInflater => new LayoutInflater(this);
         public Res.AssetManager Assets => new Res.AssetManager();
-        public Res.Resources Resources => new Res.Resources();
 
         public object GetSystemService(string name) => Device.Current.Service(name);
         public virtual void StartActivity(Intent intent) => Device.Current.StartActivity(this, intent);
@@ -206,7 +205,6 @@ namespace Android.OS
     public class Handler
     {
         public bool PostDelayed(Action action, long delayMillis) { Device.Current.Loop.Post(action, delayMillis); return true; }
-        public bool Post(Action action) => PostDelayed(action, 0);
     }
 }
 
