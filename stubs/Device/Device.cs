@@ -138,20 +138,27 @@ namespace StandIn
             if (existing != null && attr?.LaunchMode == Android.Content.PM.LaunchMode.SingleTask)
             {
                 foreach (var above in Stack.Skip(Stack.IndexOf(existing) + 1).ToList()) Destroy(above);
-                // The instance takes the new intent between OnPause and OnResume.
+                // As on Android, the instance is paused and resumed around the new intent; it keeps its first Intent.
                 existing.PerformPause();
                 existing.PerformRestart();
                 return;
             }
             top?.PerformPause();
-            var activity = (Activity)Activator.CreateInstance(intent.Component);
-            activity.Intent = intent;
-            activity.Title = attr?.Label;
             // An intent with MultipleTask opens a task of its own, which FinishAndRemoveTask closes alone.
-            activity.Task = intent.Flags.HasFlag(ActivityFlags.MultipleTask) ? ++tasks : top?.Task ?? 0;
+            var activity = Make(intent, intent.Flags.HasFlag(ActivityFlags.MultipleTask) ? ++tasks : top?.Task ?? 0);
             Stack.Add(activity);
             activity.PerformCreate();
             if (top != null && !top.Finished) top.PerformStop();
+        }
+
+        /// <summary>A new instance of the intent's activity, titled by its label, in the given task.</summary>
+        static Activity Make(Intent intent, int task)
+        {
+            var activity = (Activity)Activator.CreateInstance(intent.Component);
+            activity.Intent = intent;
+            activity.Title = intent.Component.GetCustomAttribute<ActivityAttribute>()?.Label;
+            activity.Task = task;
+            return activity;
         }
 
         public void Finish(Activity activity)
@@ -180,10 +187,7 @@ namespace StandIn
             {
                 var index = Stack.IndexOf(old);
                 if (index < 0) return;
-                var activity = (Activity)Activator.CreateInstance(old.GetType());
-                activity.Intent = old.Intent;
-                activity.Task = old.Task;
-                activity.Title = old.GetType().GetCustomAttribute<ActivityAttribute>()?.Label;
+                var activity = Make(old.Intent, old.Task);
                 Destroy(old);
                 Stack.Insert(index, activity);
                 activity.PerformCreate();
