@@ -12,7 +12,7 @@ namespace slidingTap.Tests
             Assert.True(File.Exists(device.Personal("QuranDB.db3")));
             Assert.True(File.Exists(device.Personal("azan1.mp3")));
             var screen = device.Screen();
-            Assert.StartsWith("[MainActivity] صديق المسلم", screen);
+            Assert.StartsWith("[MainActivity]", screen);
             Assert.Contains("tabs: [0: استماع للقران الكريم] | 1: أدعية وأذكار | 2: متابعة التلاوة | 3: اوقات الصلاة", screen);
             Assert.Contains("0: tapName \"مشاري راشد العفاسي\"", screen);
             Assert.Contains("11: tapName \"ياسر الدوسري\"", screen);

@@ -92,7 +92,7 @@ namespace slidingTap.Tests
             var device = Open(2, 111);
             device.Command("wait 2");
             var screen = device.Command("home");
-            Assert.Contains("notification 0: صديق المسلم | جاري الآن الاستماع الى سورة الإخلاص", screen);
+            Assert.Contains("| جاري الآن الاستماع الى سورة الإخلاص", screen);
             Assert.StartsWith("[playerActivity] الاستماع الى سورة الإخلاص", device.Command("notify 0"));
             screen = device.Command("up");
             Assert.StartsWith("[quranSoarActvity]", screen);

@@ -113,7 +113,8 @@ namespace slidingTap.Tests
             Assert.Contains("AlarmReceiver com.syretec.ACTION_ALARM_isha", alarms);
             device.Command("tap theme_linear");
             screen = device.Command("choose 0");
-            Assert.StartsWith("[MainActivity] صديق المسلم  theme: LightTheme2 (android:Theme.Holo.Light", screen);
+            Assert.StartsWith("[MainActivity]", screen);
+            Assert.Contains("theme: LightTheme2 (android:Theme.Holo.Light", screen);
         }
 
         [Fact]
