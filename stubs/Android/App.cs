@@ -79,11 +79,8 @@ namespace Android.App
         internal void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
 
         /// <summary>The fragments the activity shows: the current page of each pager in its views.</summary>
-        internal IEnumerable<FragmentBase> ShownFragments()
-        {
-            IEnumerable<View> All(View v) => v == null ? Enumerable.Empty<View>() : new[] { v }.Concat(v.Children.SelectMany(All));
-            return All(ContentView).OfType<Support.V4.View.ViewPager>().Select(p => p.CurrentFragment).Where(f => f != null);
-        }
+        internal IEnumerable<FragmentBase> ShownFragments() =>
+            Device.All(ContentView).OfType<Support.V4.View.ViewPager>().Select(p => p.CurrentFragment).Where(f => f != null);
 
         internal void PerformCreate()
         {

@@ -96,7 +96,8 @@ namespace StandIn
             else list.PerformItemClick(row, position, list.Adapter.GetItemId(position));
         }
 
-        static IEnumerable<View> All(View v) => v == null ? Enumerable.Empty<View>() : new[] { v }.Concat(v.Children.SelectMany(All));
+        /// <summary>The view and all the views inside it.</summary>
+        internal static IEnumerable<View> All(View v) => v == null ? Enumerable.Empty<View>() : new[] { v }.Concat(v.Children.SelectMany(All));
 
         string Describe(Alarm a) =>
             $"{DateTimeOffset.FromUnixTimeMilliseconds(a.Trigger).LocalDateTime:yyyy-MM-dd HH:mm} every {TimeSpan.FromMilliseconds(a.Interval)} -> {a.Operation.Intent.Component?.Name} {a.Operation.Intent.Action}";
