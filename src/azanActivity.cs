@@ -153,7 +153,7 @@ namespace slidingTap
                 // back.
                 case AudioFocus.Loss:
                     // Someone else started playing music. We need to stop playing
-                    if (player != null && player.IsPlaying)
+                    if (player != null)
                    {
                         player.Release();
                         player = null;

@@ -64,9 +64,9 @@ namespace slidingTap
 
             }
            
-                // Fixed request code 54 with UpdateCurrent: all remembrance notifications share
-                // one PendingIntent, so tapping an older one opens the extras of the latest.
-                PendingIntent pendingIntent = PendingIntent.GetActivity(context, 54, notifyIntent, PendingIntentFlags.UpdateCurrent);
+                // The notification id is the request code, so each remembrance kind has its own
+                // PendingIntent and tapping an older one opens its own extras.
+                PendingIntent pendingIntent = PendingIntent.GetActivity(context, i, notifyIntent, PendingIntentFlags.UpdateCurrent);
                 Notification n = new Notification.Builder(context).SetContentIntent(pendingIntent).SetContentTitle("موعد الأذكار").SetContentText(s).SetAutoCancel(true).SetPriority((int)NotificationPriority.High).SetVibrate(new long[0]).SetDefaults(NotificationDefaults.Sound).SetSmallIcon(Resource.Drawable.icon).Build();
 
                 NotificationManager notificationManager = context.GetSystemService(Context.NotificationService) as NotificationManager;

@@ -60,7 +60,7 @@ namespace slidingTap
             else
             {
                 // Example: latitude 24.7136 and longitude 46.6753 give "24.713600,46.675300".
-                _locationText = string.Format("{0:f6},{1:f6}", _currentLocation.Latitude, _currentLocation.Longitude);
+                _locationText = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:f6},{1:f6}", _currentLocation.Latitude, _currentLocation.Longitude);
             }
 
 
@@ -70,6 +70,15 @@ namespace slidingTap
 
             _locationManager.RemoveUpdates(this);
 
+        }
+
+        /// <summary>
+        /// A dialog closed before any fix stops the updates too.
+        /// </summary>
+        public override void OnDismiss(Android.Content.IDialogInterface dialog)
+        {
+            base.OnDismiss(dialog);
+            _locationManager.RemoveUpdates(this);
         }
 
         public void OnProviderDisabled(string provider)
@@ -111,13 +120,13 @@ namespace slidingTap
             {
                 Toast.MakeText(Activity, "no per", ToastLength.Short).Show();
             }
-            // If no provider matched, GPS is used. If GPS is also off, no updates are requested
-            // and the handler never fires.
+            // If no provider matched, GPS is used. If GPS is also off, or fine location is not
+            // granted, no updates are requested and the handler never fires.
             if (_locationProvider == string.Empty)
             {
                 _locationProvider = LocationManager.GpsProvider;
             }
-            if (_locationManager.IsProviderEnabled(_locationProvider))
+            if (Activity.CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Android.Content.PM.Permission.Granted && _locationManager.IsProviderEnabled(_locationProvider))
             {
                 Toast.MakeText(Activity, "yes av", ToastLength.Short).Show();
 

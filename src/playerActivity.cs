@@ -143,13 +143,13 @@ namespace slidingTap
             bustart.Click += (b, d) =>
             {
                 // Compared with the exact text WriteTextAsync sets after saving. Any other button
-                // text starts a download.
+                // text starts a download, unless one is still running.
                 if (bustart.Text == "تم تحميل الملف بنجاح... اضغط للتشغيل من الهاتف")
                 {
                     this.internet = false;
                     PreparePlayer(destinationPath);
                 }
-                else
+                else if (client == null || !client.IsBusy)
                 {
                     download(soraNO);
                 }
@@ -197,6 +197,8 @@ namespace slidingTap
                     int mynotificationID = 10;
                     Intent resultIntent = new Intent(this, typeof(playerActivity));
                     resultIntent.PutExtra("titel", text1);
+                    resultIntent.PutExtra("details", Intent.GetIntExtra("details", 0));
+                    resultIntent.PutExtra("ServerName", ServerName);
                     var pendingIntent = PendingIntent.GetActivity(this, 11, resultIntent, PendingIntentFlags.UpdateCurrent);
                     Notification notification = new Notification.Builder(this).SetContentIntent(pendingIntent)
                      .SetContentTitle("صديق المسلم").SetContentText("جاري الآن " + Title).SetAutoCancel(true)
@@ -279,6 +281,13 @@ namespace slidingTap
 
                 player.BufferingUpdate += Player_BufferingUpdate;
                 player.Prepared += Player_Prepared;
+                // A stream that cannot be fetched fails after PrepareAsync has returned, so the
+                // catch below never sees it.
+                player.Error += (s, e) =>
+                {
+                    bustart.Text = "يبدو انه لا يوجد انترنت . فضلا حاول مره اخرى";
+                    bustart.Enabled = false;
+                };
             }
             else
             {
@@ -393,7 +402,7 @@ namespace slidingTap
                 bustart.Enabled = false;
             }
             client.DownloadProgressChanged += Client_DownloadProgressChanged;
-            client.DownloadDataCompleted += (s, e) =>
+            client.DownloadDataCompleted += async (s, e) =>
             {
                 try
                 {
@@ -405,10 +414,13 @@ namespace slidingTap
                     var destinationPath = System.IO.Path.Combine(
                     System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), destination);
 
-                    WriteTextAsync(destinationPath, bytes);
+                    await WriteTextAsync(destinationPath, bytes);
 
                 }
-                catch { }
+                catch
+                {
+                    bustart.Text = "يبدو انه لا يوجد انترنت . فضلا حاول مره اخرى";
+                }
 
             };
         }

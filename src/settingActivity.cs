@@ -147,9 +147,9 @@ namespace slidingTap
 							y=now.Year;
 							m=now.Month;
 							d=now.Day;
-							// Only the whole hours of the device's UTC offset for today are
-							// stored, so a +5:30 offset is saved as 5 and the 30 minutes are lost.
-							generalMethods.setTimeZone(this,TimeZone.CurrentTimeZone.GetUtcOffset (new DateTime(y,m,d)).Hours);
+							// The device's UTC offset for today is stored with its minutes, so a
+							// +5:30 offset is saved as 5.5.
+							generalMethods.setTimeZone(this,TimeZone.CurrentTimeZone.GetUtcOffset (new DateTime(y,m,d)).TotalHours);
 							Toast.MakeText (this, "تم تحديد الموقع بنجاح..", ToastLength.Short).Show ();
 						}).Show(FragmentManager,"googlelocation");
 					}

@@ -64,15 +64,15 @@ namespace slidingTap
             String destinationFile = System.IO.Path.Combine(
                     System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "QuranDB.db3");
 
-            // A copy that was cut off partway still leaves the file, so it is not retried.
+            // The copy is written beside it and renamed only once complete, so a copy that was cut
+            // off partway leaves no file here and is retried.
             if (System.IO.File.Exists(destinationFile) == true)
             { return; }
 
             System.IO.Stream myInput = Assets.Open("QuranDB.db3");
 
-            // OpenOrCreate does not truncate, which is fine here only because the file is known
-            // not to exist.
-            System.IO.Stream myOutput = new System.IO.FileStream(destinationFile, System.IO.FileMode.OpenOrCreate);
+            // Create truncates what an earlier cut-off copy left.
+            System.IO.Stream myOutput = new System.IO.FileStream(destinationFile + ".part", System.IO.FileMode.Create);
 
             byte[] buffer = new byte[1024];
             int length = buffer.Length;
@@ -88,6 +88,7 @@ namespace slidingTap
             myOutput.Flush();
             myOutput.Close();
             myInput.Close();
+            System.IO.File.Move(destinationFile + ".part", destinationFile);
 
         }
 
@@ -104,7 +105,7 @@ namespace slidingTap
 
             System.IO.Stream myInput = Assets.Open("azan/azan1.mp3");
 
-            System.IO.Stream myOutput = new System.IO.FileStream(destinationFile, System.IO.FileMode.OpenOrCreate);
+            System.IO.Stream myOutput = new System.IO.FileStream(destinationFile + ".part", System.IO.FileMode.Create);
 
             byte[] buffer = new byte[1024];
             int length = buffer.Length;
@@ -118,6 +119,7 @@ namespace slidingTap
             myOutput.Flush();
             myOutput.Close();
             myInput.Close();
+            System.IO.File.Move(destinationFile + ".part", destinationFile);
 
         }
     }

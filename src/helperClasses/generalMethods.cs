@@ -496,10 +496,10 @@ namespace slidingTap.helperClasses
             editor.PutFloat("la", (float)la);
             editor.Apply();
         }
-        public static void setTimeZone(Context context, int timeZone)
+        public static void setTimeZone(Context context, double timeZone)
         {
             Android.Content.ISharedPreferencesEditor editor = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(context).Edit();
-            editor.PutInt("timeZone", timeZone);
+            editor.PutFloat("timeZone", (float)timeZone);
             editor.Apply();
         }
        
@@ -517,7 +517,7 @@ namespace slidingTap.helperClasses
             var preference = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(context);
             var lo = preference.GetFloat("lo", 0);
             var la = preference.GetFloat("la", 0);
-            var timeZone = preference.GetInt("timeZone",100);
+            var timeZone = preference.GetFloat("timeZone",100);
             PrayTime pt = new PrayTime();
             double Longitude = 30.95428; //longitude
             double Latitude = 30.45052; //latitude
@@ -528,16 +528,17 @@ namespace slidingTap.helperClasses
                 Longitude = lo;
                 Latitude = la;
             }
-            int Year = 0, Month = 0, Day = 0,timeZone2=0;
+            int Year = 0, Month = 0, Day = 0;
+            double timeZone2=0;
             System.DateTime dt = DateTime.Now;
             Year = dt.Year;
             Month = dt.Month;
             Day = dt.Day;
             // 100 means no time zone has been saved, so the device offset for today's date is
-            // used. Only the whole hours of that offset are kept: an offset of +5:30 yields 5.
+            // used, in hours with their fraction: an offset of +5:30 yields 5.5.
             if(timeZone==100)
             {
-                timeZone2 = System.TimeZone.CurrentTimeZone.GetUtcOffset(new DateTime(Year, Month, Day)).Hours;
+                timeZone2 = System.TimeZone.CurrentTimeZone.GetUtcOffset(new DateTime(Year, Month, Day)).TotalHours;
             }
             else
             {

@@ -137,9 +137,8 @@ namespace slidingTap.taps
                 // otherwise GetView throws; a null sDate yields DateTime.MinValue.
                 st = Convert.ToDateTime(item.sDate);
                 string res = "";
-                    // Date and time on two lines, e.g. 2:05 PM shows as "2:5 PM" since minutes are
-                    // not zero-padded.
-                    res = st.ToString("yyyy/M/d") + "\r\n" + st.ToString("h:m tt");
+                    // Date and time on two lines, e.g. 2:05 PM shows as "2:05 PM".
+                    res = st.ToString("yyyy/M/d") + "\r\n" + st.ToString("h:mm tt");
                 view.FindViewById<TextView>(Resource.Id.txtDate).Text = res;
                 return view;
 

@@ -52,6 +52,9 @@ namespace Android.Media
         public event EventHandler Completion;
         public event EventHandler Prepared;
         public event EventHandler<BufferingUpdateEventArgs> BufferingUpdate;
+        public event EventHandler<ErrorEventArgs> Error;
+
+        public class ErrorEventArgs : EventArgs { }
 
         public class BufferingUpdateEventArgs : EventArgs
         {
@@ -84,7 +87,7 @@ namespace Android.Media
 
         public void Prepare() => Load(Read(source));
 
-        /// <summary>Fetches on another thread; Prepared and BufferingUpdate are posted to the loop, never raised in this call.</summary>
+        /// <summary>Fetches on another thread; Prepared and BufferingUpdate, or Error, are posted to the loop, never raised in this call.</summary>
         public void PrepareAsync()
         {
             var path = source;
@@ -98,6 +101,7 @@ namespace Android.Media
                 if (t.IsFaulted)
                 {
                     Device.Current.Log("E/MediaPlayer: " + t.Exception.InnerException.Message);
+                    Error?.Invoke(this, new ErrorEventArgs());
                     return;
                 }
                 Load(t.Result);

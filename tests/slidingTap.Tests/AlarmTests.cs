@@ -8,7 +8,7 @@ namespace slidingTap.Tests
         static StandIn.Device WithDhuhrAlarm()
         {
             var device = App.Start();
-            device.Prefs.Edit().PutFloat("lo", 39.8262f).PutFloat("la", 21.4225f).PutInt("timeZone", 3).Apply();
+            device.Prefs.Edit().PutFloat("lo", 39.8262f).PutFloat("la", 21.4225f).PutFloat("timeZone", 3).Apply();
             device.Command("tab 3");
             device.Command("item listQuranname 2");
             return device;
@@ -55,7 +55,11 @@ namespace slidingTap.Tests
             device.Command("menu setting");
             device.Command("tap azkarSleep_linear");
             device.Command("time 22 0");
+            device.Command("tap azkarSabah_linear");
+            device.Command("time 5 0");
             Assert.Contains("notification 0: موعد الأذكار | عزيزي المسلم حان الان وقت اذكار النوم", device.Command("alarm 0"));
+            // A later morning reminder leaves the sleep one opening its own text.
+            device.Command("alarm 1");
             var screen = device.Command("notify 0");
             Assert.StartsWith("[douaDetails] أذكار النوم", screen);
             Assert.Contains("douaDetails TextView \"باسمك ربي وضعت جنبي", screen);

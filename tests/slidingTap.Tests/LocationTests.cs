@@ -1,4 +1,3 @@
-using System;
 using Xunit;
 
 namespace slidingTap.Tests
@@ -21,7 +20,8 @@ namespace slidingTap.Tests
             Assert.Contains("location_txt TextView \" موقعك الحالي  : 46.6753,24.7136\"", screen);
             Assert.Contains("toast: تم تحديد الموقع بنجاح..", screen);
             Assert.DoesNotContain("dialog:", screen);
-            Assert.Equal(TimeZoneInfo.Local.GetUtcOffset(DateTime.Today).Hours, device.Prefs.GetInt("timeZone", 100));
+            // The tests run in Asia/Kolkata (zone.runsettings): the half hour is kept.
+            Assert.Equal(5.5f, device.Prefs.GetFloat("timeZone", 100));
             device.Command("back");
             Assert.Contains("5: tapName \"العشاء\" | txtDate", device.Command("tab 3"));
         }

@@ -51,6 +51,13 @@ namespace slidingTap.Tests
             var screen = Open(0, 1, device).Screen();
             Assert.Contains("bustart Button \"يبدو انه لا يوجد انترنت . فضلا حاول مره اخرى\" (disabled)", screen);
             Assert.DoesNotContain("sound:", screen);
+            // With the network back, a surah that the server does not have fails the same way.
+            device.Command("back");
+            device.Command("net on");
+            device.Command("item listView1 2");
+            screen = device.Command("wait 2");
+            Assert.Contains("bustart Button \"يبدو انه لا يوجد انترنت . فضلا حاول مره اخرى\" (disabled)", screen);
+            Assert.DoesNotContain("sound:", screen);
         }
 
         [Fact]
@@ -105,7 +112,7 @@ namespace slidingTap.Tests
             App.Recitation("server10.mp3quran.net/minsh/018.mp3", 20);
             var device = Open(3, 17);
             device.Command("wait 2");
-            device.Prefs.Edit().PutFloat("lo", 39.8262f).PutFloat("la", 21.4225f).PutInt("timeZone", 3).PutBoolean("ID2", true).Apply();
+            device.Prefs.Edit().PutFloat("lo", 39.8262f).PutFloat("la", 21.4225f).PutFloat("timeZone", 3).PutBoolean("ID2", true).Apply();
             device.Command("boot");
             device = Open(3, 17, device);
             device.Command("wait 2");

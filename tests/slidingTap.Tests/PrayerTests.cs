@@ -50,7 +50,7 @@ namespace slidingTap.Tests
             Assert.Contains("0: Text1 \"Riyadh ( Saudi Arabia ) \"", device.Command("type editText1 الرياض"));
             screen = device.Command("item listView1 0");
             Assert.Contains("location_txt TextView \"Riyadh ( Saudi Arabia ) \"", screen);
-            Assert.Equal(3, device.Prefs.GetInt("timeZone", 0));
+            Assert.Equal(3f, device.Prefs.GetFloat("timeZone", 0));
             Assert.Equal(24.7136f, device.Prefs.GetFloat("la", 0), 3);
         }
 
