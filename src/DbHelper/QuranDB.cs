@@ -10,7 +10,7 @@ namespace slidingTap.DbHelper
 
         /// <summary>
         /// Database file sits in the app's personal folder; every method opens its own connection
-        /// to it.
+        /// to it and closes it on return.
         /// </summary>
         string dbPath = Path.Combine(
           System.Environment.GetFolderPath
@@ -29,14 +29,14 @@ namespace slidingTap.DbHelper
         {
 
             List<cityTb> cities = new List<cityTb>();
-            var db = new SQLite.SQLiteConnection(dbPath);
+            using var db = new SQLite.SQLiteConnection(dbPath);
             
             // Wildcards wrap the input, so an empty cityName matches any row and still yields
             // five.
             foreach (var Table in db.Query<cityTb>("SELECT * FROM city where name_multilingual like ? limit 5", "%" + cityName + "%"))
             {
-                // FirstOrDefault gives null when no country row matches, and reading country.name
-                // then throws.
+                // FirstOrDefault gives null when no country row matches; the city then has no
+                // country name.
                 countryTb country = db.Query<countryTb>("SELECT * FROM country where id = ?", Table.country_id).FirstOrDefault();
                 var city = new cityTb()
                 {
@@ -46,7 +46,7 @@ namespace slidingTap.DbHelper
                     longitude = Table.longitude,
                     country_id = Table.country_id,
                     name_multilingual = Table.name_multilingual,
-                    country_name =  country.name
+                    country_name =  country?.name
                 };
 
                 cities.Add(city);
@@ -65,14 +65,14 @@ namespace slidingTap.DbHelper
         {
 
             List<newCityTb> cities = new List<newCityTb>();
-            var db = new SQLite.SQLiteConnection(dbPath);
+            using var db = new SQLite.SQLiteConnection(dbPath);
 
             // The same pattern is bound twice, once per placeholder; "Cairo" becomes "%Cairo%" for
             // both.
             foreach (var Table in db.Query<newCityTb>("SELECT * FROM citiesTable where cityNameAr like ? or cityName like ?  limit 5", "%" + cityName + "%","%" + cityName + "%"))
             {
-                // A city whose country_id has no country row leaves country null, so the next
-                // statement throws.
+                // A city whose country_id has no country row leaves country null, and both country
+                // names with it.
                 newCountryTb country = db.Query<newCountryTb>("SELECT * FROM country where country_id = ?", Table.country_id).FirstOrDefault();
                 var city = new newCityTb()
                 {
@@ -83,8 +83,8 @@ namespace slidingTap.DbHelper
                     longitude = Table.longitude,
                     timeZone = Table.timeZone,
                     country_id = Table.country_id,
-                    countryName = country.name,
-                    countryNameAr = country.name_Ar
+                    countryName = country?.name,
+                    countryNameAr = country?.name_Ar
                 };
 
                 cities.Add(city);
@@ -99,7 +99,7 @@ namespace slidingTap.DbHelper
         public string SelectAll()
         {
             string m = "";
-            var db = new SQLite.SQLiteConnection(dbPath);
+            using var db = new SQLite.SQLiteConnection(dbPath);
 
             //retrive all records  
             System.Console.WriteLine("Reading data From Table");
@@ -116,7 +116,7 @@ namespace slidingTap.DbHelper
         public List<prayesTable> selectAllPrayes()
         {
             var pryes = new List<prayesTable>();
-            var db = new SQLite.SQLiteConnection(dbPath);
+            using var db = new SQLite.SQLiteConnection(dbPath);
 
             foreach (var Table in db.Table<prayesTable>())
             {
@@ -130,7 +130,7 @@ namespace slidingTap.DbHelper
         /// </summary>
         public prayesTable selectPrayeByID(int id)
         {
-            var db = new SQLite.SQLiteConnection(dbPath);
+            using var db = new SQLite.SQLiteConnection(dbPath);
             prayesTable pray = db.Query<prayesTable>("SELECT * FROM prayesTable where id = ?", id).FirstOrDefault();
             return pray;
         }
@@ -138,7 +138,7 @@ namespace slidingTap.DbHelper
         public List<mainTb> SelectAllT()
         {
             var tables = new List<mainTb>();
-            var db = new SQLite.SQLiteConnection(dbPath);
+            using var db = new SQLite.SQLiteConnection(dbPath);
 
             //retrive all records  
             System.Console.WriteLine("Reading data From Table");
@@ -155,7 +155,7 @@ namespace slidingTap.DbHelper
         public List<followTable> SelectFollow()
         {
             var follow = new List<followTable>();
-            var db = new SQLite.SQLiteConnection(dbPath);
+            using var db = new SQLite.SQLiteConnection(dbPath);
 
             System.Console.WriteLine("Reading data From Table");
             foreach (var Table in db.Table<followTable>())
@@ -171,7 +171,7 @@ namespace slidingTap.DbHelper
         /// </summary>
         public void InsertFollow(string sName, int sAya, int sNo)
         {
-            var DB = new SQLite.SQLiteConnection(dbPath);
+            using var DB = new SQLite.SQLiteConnection(dbPath);
             followTable table = new followTable();
 
             table.sName = sName;
@@ -188,7 +188,7 @@ namespace slidingTap.DbHelper
         /// </summary>
         public void delete(int id)
         {
-            var DB = new SQLite.SQLiteConnection(dbPath);
+            using var DB = new SQLite.SQLiteConnection(dbPath);
             followTable table = new followTable();
 
             table.Id = id;
