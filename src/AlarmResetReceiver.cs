@@ -269,7 +269,7 @@ public class AlarmResetReceiver: BroadcastReceiver
 		{
 
 			var frag = new ayaDialogFragment ();
-			frag._dateSelectedHandler = OnAyaSet;
+			frag._ayaSelectedHandler = OnAyaSet;
 			return frag;
 
 		}
@@ -314,7 +314,7 @@ public class AlarmResetReceiver: BroadcastReceiver
 		/// The empty default delegate lets a fragment built without NewInstance still call the
 		/// handler without a null check.
 		/// </summary>
-		Action<followTable> _dateSelectedHandler = delegate {
+		Action<followTable> _ayaSelectedHandler = delegate {
 		};
 
 		public class HomeScreenAdapter : BaseAdapter<string>
@@ -372,7 +372,7 @@ public class AlarmResetReceiver: BroadcastReceiver
 				};
 				// The handler runs before Dismiss, so the caller gets the chosen verse while the
 				// dialog is still attached.
-				outer._dateSelectedHandler (f);
+				outer._ayaSelectedHandler (f);
 				outer.Dismiss ();
 
 			}
@@ -402,7 +402,7 @@ public class AlarmResetReceiver: BroadcastReceiver
         protected bool mRequestingLocationUpdates;
         protected String mLastUpdateTime;
 
-        Action<Location> _dateSelectedHandler = delegate {
+        Action<Location> _locationSelectedHandler = delegate {
         };
         //this function for create new instance of this google dialog fragment (location fragment) 
         //with some parameters to use in function output
@@ -410,7 +410,7 @@ public class AlarmResetReceiver: BroadcastReceiver
         {
 
             var frag = new googleLocationDialogFragment();
-            frag._dateSelectedHandler = ResultLocation;
+            frag._locationSelectedHandler = ResultLocation;
             return frag;
 
         }
@@ -613,7 +613,7 @@ public class AlarmResetReceiver: BroadcastReceiver
                 // The dialog is dismissed before the handler runs, so the handler must not rely on
                 // the dialog still being shown.
                 DismissAllowingStateLoss();
-                _dateSelectedHandler(mCurrentLocation);
+                _locationSelectedHandler(mCurrentLocation);
 
 
                 // if we don't stop updates then DismissAllowingStateLoss are called so many time

@@ -32,12 +32,12 @@ namespace slidingTap
         /// Defaults to an empty delegate so a click never invokes null when the fragment was made
         /// without NewInstance.
         /// </summary>
-        Action<newCityTb> _dateSelectedHandler = delegate { };
+        Action<newCityTb> _citySelectedHandler = delegate { };
 
         public static cityDialogFragment NewInstance(Action<newCityTb> OnCitySet)
         {
             var frag = new cityDialogFragment();
-            frag._dateSelectedHandler = OnCitySet;
+            frag._citySelectedHandler = OnCitySet;
             return frag;
             
 
@@ -79,7 +79,7 @@ namespace slidingTap
         private void List_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
 
-            _dateSelectedHandler(cityList[e.Position]);
+            _citySelectedHandler(cityList[e.Position]);
             Dismiss();
         }
 

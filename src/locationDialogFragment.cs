@@ -18,10 +18,10 @@ namespace slidingTap
     public class locationDialogFragment : DialogFragment, ILocationListener
     {
         /// <summary>
-        /// No-op default, so line 62 can invoke the handler even when the fragment was not built
-        /// through NewInstance.
+        /// No-op default, so OnLocationChanged can invoke the handler even when the fragment was
+        /// not built through NewInstance.
         /// </summary>
-        private Action<string> _dateSelectedHandler = delegate { };
+        private Action<string> _locationSelectedHandler = delegate { };
         private Location _currentLocation;
         private LocationManager _locationManager;
         private string _locationProvider;
@@ -31,11 +31,11 @@ namespace slidingTap
         /// The callback gets either "lat,lon" with six decimals or a fixed message when no fix is
         /// available.
         /// </summary>
-        public static locationDialogFragment NewInstance(Action<string> OnAyaSet)
+        public static locationDialogFragment NewInstance(Action<string> OnLocationSet)
         {
             var frag = new locationDialogFragment
             {
-                _dateSelectedHandler = OnAyaSet
+                _locationSelectedHandler = OnLocationSet
 
             };
             return frag;
@@ -65,7 +65,7 @@ namespace slidingTap
 
 
             // The first fix is reported, closes the dialog and ends the update request.
-            _dateSelectedHandler(_locationText);
+            _locationSelectedHandler(_locationText);
             Dismiss();
 
             _locationManager.RemoveUpdates(this);

@@ -19,12 +19,12 @@ namespace slidingTap
         /// <summary>
         /// An empty default avoids a null call if NewInstance was skipped.
         /// </summary>
-        Action<String> _dateSelectedHandler = delegate { };
+        Action<String> _waySelectedHandler = delegate { };
 
-        public static locationWayDilogFragment NewInstance(Action<String> OnCitySet)
+        public static locationWayDilogFragment NewInstance(Action<String> OnWaySet)
         {
             var frag = new locationWayDilogFragment();
-            frag._dateSelectedHandler = OnCitySet;
+            frag._waySelectedHandler = OnWaySet;
             return frag;
 
         }
@@ -49,13 +49,13 @@ namespace slidingTap
         /// </summary>
         private void Bt2_Click(object sender, EventArgs e)
         {
-            _dateSelectedHandler("auto");
+            _waySelectedHandler("auto");
             Dismiss();
         }
 
         private void Bt1_Click(object sender, EventArgs e)
         {
-            _dateSelectedHandler("manual");
+            _waySelectedHandler("manual");
             Dismiss();
         }
 

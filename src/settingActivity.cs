@@ -496,13 +496,13 @@ namespace slidingTap
 		/// Starts as an empty delegate so a tap before NewInstance sets a handler does nothing
 		/// instead of throwing.
 		/// </summary>
-		Action<mainTb> _dateSelectedHandler = delegate {};
+		Action<mainTb> _soraSelectedHandler = delegate {};
 
 
 
 		public static soraDialogFragment NewInstance (Action<mainTb> OnSoraSet) {
 			var frag = new soraDialogFragment();
-			frag._dateSelectedHandler = OnSoraSet;
+			frag._soraSelectedHandler = OnSoraSet;
 			return frag;
 
 
@@ -595,7 +595,7 @@ namespace slidingTap
 				// The tags hold boxed ints, so Convert gets them back without parsing text.
 				item.sCount = Convert.ToInt32(btn.GetTag(Resource.String.sCount));
 				item.sNo= Convert.ToInt32 (btn.GetTag(Resource.String.sNo));
-				outer._dateSelectedHandler(item);
+				outer._soraSelectedHandler(item);
 				outer.Dismiss();
 
 			}

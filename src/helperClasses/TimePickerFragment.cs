@@ -19,7 +19,7 @@ namespace slidingTap.helperClasses
         /// The empty default lets OnTimeSet run safely when the fragment was not created through
         /// NewInstance.
         /// </summary>
-        private Action<string> _dateSelectedHandler = delegate { };
+        private Action<string> _timeSelectedHandler = delegate { };
         /// <summary>
         /// create clock dialog to let user select time
         /// </summary>
@@ -28,7 +28,7 @@ namespace slidingTap.helperClasses
         public static TimePickerFragment NewInstance(Action<string> OnTimeSet)
         {
             TimePickerFragment frag = new TimePickerFragment();
-            frag._dateSelectedHandler = OnTimeSet;
+            frag._timeSelectedHandler = OnTimeSet;
             return frag;
         }
         /// <summary>
@@ -56,7 +56,7 @@ namespace slidingTap.helperClasses
             // The hour is not padded and the minute is padded to two digits. For example, 7 and 5
             // give "7:05", matching the stored azkar time strings.
             string timeValue =  string.Format("{0}:{1}",hourOfDay, minute.ToString().PadLeft(2, '0'));
-            _dateSelectedHandler(timeValue);
+            _timeSelectedHandler(timeValue);
         }
 
         public override void OnDismiss(IDialogInterface dialog)
