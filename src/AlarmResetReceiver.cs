@@ -72,17 +72,17 @@ public class AlarmResetReceiver: BroadcastReceiver
 
 			// One Intent is reused for every prayer. Only its action is changed before each
 			// GetBroadcast, and the action plus the request code keep each PendingIntent distinct.
-			var intent_1_nextDay = new Intent (context, typeof (AlarmReceiver));
+			var alarmIntent = new Intent (context, typeof (AlarmReceiver));
 			// The array is read by index 0 to 5 in the order fajer, shorok, douhr, asr, magreb,
 			// isha. Each entry must parse with Convert.ToDateTime, or a FormatException ends the
 			// whole reset, and later alarms are never set.
 			var prayTimeArray = generalMethods.GetPrayTime (false, context);
 			DateTime prayerTimeDate = new DateTime ();
-			PendingIntent pendingIntentFajer;
+			PendingIntent pendingIntent;
 
 
 			if (isFajerActive == true) {
-				intent_1_nextDay.SetAction ("com.syretec.ACTION_ALARM_fajer");
+				alarmIntent.SetAction ("com.syretec.ACTION_ALARM_fajer");
 				calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis ();
 				prayerTimeDate = Convert.ToDateTime (prayTimeArray [0]);
 				calendar.Set (Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
@@ -97,15 +97,15 @@ public class AlarmResetReceiver: BroadcastReceiver
 				// alarms apart. CancelCurrent replaces any earlier PendingIntent with the same
 				// code, so an alarm set again after boot takes the place of the old one instead of
 				// adding a second.
-				pendingIntentFajer = PendingIntent.GetBroadcast (context, 2000, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
+				pendingIntent = PendingIntent.GetBroadcast (context, 2000, alarmIntent, PendingIntentFlags.CancelCurrent);
 				// The alarm repeats every IntervalDay at the clock time of today's computed
 				// prayer. It is not recomputed per day here, so it keeps that hour and minute
 				// until something sets it again.
-				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntentFajer);
+				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
 			}
 
 			if (isShorokActive == true) {
-				intent_1_nextDay.SetAction ("com.syretec.ACTION_ALARM_shorok");
+				alarmIntent.SetAction ("com.syretec.ACTION_ALARM_shorok");
 				calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis ();
 				prayerTimeDate = Convert.ToDateTime (prayTimeArray [1]);
 				calendar.Set (Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
@@ -113,12 +113,12 @@ public class AlarmResetReceiver: BroadcastReceiver
 				calendar.Set (Java.Util.CalendarField.Second, 0);
 				if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis ())
 					calendar.Add (Java.Util.CalendarField.DayOfYear, 1);
-				pendingIntentFajer = PendingIntent.GetBroadcast (context, 2001, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
-				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntentFajer);
+				pendingIntent = PendingIntent.GetBroadcast (context, 2001, alarmIntent, PendingIntentFlags.CancelCurrent);
+				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
 			}
 
 			if (isDouhrActive == true) {
-				intent_1_nextDay.SetAction ("com.syretec.ACTION_ALARM_douhr");
+				alarmIntent.SetAction ("com.syretec.ACTION_ALARM_douhr");
 				calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis ();
 				prayerTimeDate = Convert.ToDateTime (prayTimeArray [2]);
 				calendar.Set (Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
@@ -126,12 +126,12 @@ public class AlarmResetReceiver: BroadcastReceiver
 				calendar.Set (Java.Util.CalendarField.Second, 0);
 				if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis ())
 					calendar.Add (Java.Util.CalendarField.DayOfYear, 1);
-				pendingIntentFajer = PendingIntent.GetBroadcast (context, 2002, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
-				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntentFajer);
+				pendingIntent = PendingIntent.GetBroadcast (context, 2002, alarmIntent, PendingIntentFlags.CancelCurrent);
+				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
 			}
 
 			if (isAssrActive == true) {
-				intent_1_nextDay.SetAction ("com.syretec.ACTION_ALARM_asr");
+				alarmIntent.SetAction ("com.syretec.ACTION_ALARM_asr");
 				calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis ();
 				prayerTimeDate = Convert.ToDateTime (prayTimeArray [3]);
 				calendar.Set (Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
@@ -139,12 +139,12 @@ public class AlarmResetReceiver: BroadcastReceiver
 				calendar.Set (Java.Util.CalendarField.Second, 0);
 				if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis ())
 					calendar.Add (Java.Util.CalendarField.DayOfYear, 1);
-				pendingIntentFajer = PendingIntent.GetBroadcast (context, 2003, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
-				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntentFajer);
+				pendingIntent = PendingIntent.GetBroadcast (context, 2003, alarmIntent, PendingIntentFlags.CancelCurrent);
+				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
 			}
 
 			if (isMagribActive == true) {
-				intent_1_nextDay.SetAction ("com.syretec.ACTION_ALARM_magreb");
+				alarmIntent.SetAction ("com.syretec.ACTION_ALARM_magreb");
 				calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis ();
 				prayerTimeDate = Convert.ToDateTime (prayTimeArray [4]);
 				calendar.Set (Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
@@ -152,12 +152,12 @@ public class AlarmResetReceiver: BroadcastReceiver
 				calendar.Set (Java.Util.CalendarField.Second, 0);
 				if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis ())
 					calendar.Add (Java.Util.CalendarField.DayOfYear, 1);
-				pendingIntentFajer = PendingIntent.GetBroadcast (context, 2004, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
-				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntentFajer);
+				pendingIntent = PendingIntent.GetBroadcast (context, 2004, alarmIntent, PendingIntentFlags.CancelCurrent);
+				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
 			}
 
 			if (isIshaActive == true) {
-				intent_1_nextDay.SetAction ("com.syretec.ACTION_ALARM_isha");
+				alarmIntent.SetAction ("com.syretec.ACTION_ALARM_isha");
 				calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis ();
 				prayerTimeDate = Convert.ToDateTime (prayTimeArray [5]);
 				calendar.Set (Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
@@ -165,8 +165,8 @@ public class AlarmResetReceiver: BroadcastReceiver
 				calendar.Set (Java.Util.CalendarField.Second, 0);
 				if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis ())
 					calendar.Add (Java.Util.CalendarField.DayOfYear, 1);
-				pendingIntentFajer = PendingIntent.GetBroadcast (context, 2005, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
-				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntentFajer);
+				pendingIntent = PendingIntent.GetBroadcast (context, 2005, alarmIntent, PendingIntentFlags.CancelCurrent);
+				alarmManager.SetRepeating (AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
 			}
 		}
 
@@ -175,12 +175,12 @@ public class AlarmResetReceiver: BroadcastReceiver
         // use request codes 3000 to 3003, so they never replace a prayer alarm.
         private void setAzkarAlarms(Context context)
         {
-            DateTime prayerTimeDate = new DateTime();
+            DateTime azkarTimeDate = new DateTime();
             String AlarmName = "noName";
             var calendar = Java.Util.Calendar.GetInstance(Java.Util.TimeZone.Default);
             var alarmManager = (AlarmManager)context.GetSystemService(Context.AlarmService);
-            var intent_1_nextDay = new Intent(context, typeof(azkarAlarmReceiver));
-            int intentRandomCode;
+            var alarmIntent = new Intent(context, typeof(azkarAlarmReceiver));
+            int requestCode;
             var mySharedPreferences = PreferenceManager.GetDefaultSharedPreferences(context);
 
 
@@ -190,67 +190,67 @@ public class AlarmResetReceiver: BroadcastReceiver
 
             if (isAlarmActive[0] == true)
             {
-                intentRandomCode = 3000;
+                requestCode = 3000;
                 AlarmName = "com.syretec.ACTION_ALARM_Sabah";
-                prayerTimeDate = Convert.ToDateTime(generalMethods.getAzkarSabahTime(context));
+                azkarTimeDate = Convert.ToDateTime(generalMethods.getAzkarSabahTime(context));
                 calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis();
-                calendar.Set(Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
-                calendar.Set(Java.Util.CalendarField.Minute, prayerTimeDate.Minute);
+                calendar.Set(Java.Util.CalendarField.HourOfDay, azkarTimeDate.Hour);
+                calendar.Set(Java.Util.CalendarField.Minute, azkarTimeDate.Minute);
                 calendar.Set(Java.Util.CalendarField.Second, 0);
                 // As with the prayers, a time already past today is pushed to tomorrow, so the
                 // reminder does not fire immediately on boot.
                 if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis())
                     calendar.Add(Java.Util.CalendarField.DayOfYear, 1);
-                intent_1_nextDay.SetAction(AlarmName);
-                PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, intentRandomCode, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
+                alarmIntent.SetAction(AlarmName);
+                PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, requestCode, alarmIntent, PendingIntentFlags.CancelCurrent);
                 alarmManager.SetRepeating(AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
             }
 
             if (isAlarmActive[1] == true)
             {
-                intentRandomCode = 3001;
+                requestCode = 3001;
                 AlarmName = "com.syretec.ACTION_ALARM_Masa";
-                prayerTimeDate = Convert.ToDateTime(generalMethods.getAzkarMasaTime(context));
+                azkarTimeDate = Convert.ToDateTime(generalMethods.getAzkarMasaTime(context));
                 calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis();
-                calendar.Set(Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
-                calendar.Set(Java.Util.CalendarField.Minute, prayerTimeDate.Minute);
+                calendar.Set(Java.Util.CalendarField.HourOfDay, azkarTimeDate.Hour);
+                calendar.Set(Java.Util.CalendarField.Minute, azkarTimeDate.Minute);
                 calendar.Set(Java.Util.CalendarField.Second, 0);
                 if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis())
                     calendar.Add(Java.Util.CalendarField.DayOfYear, 1);
-                intent_1_nextDay.SetAction(AlarmName);
-                PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, intentRandomCode, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
+                alarmIntent.SetAction(AlarmName);
+                PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, requestCode, alarmIntent, PendingIntentFlags.CancelCurrent);
                 alarmManager.SetRepeating(AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
             }
 
             if (isAlarmActive[2] == true)
             {
-                intentRandomCode = 3002;
+                requestCode = 3002;
                 AlarmName = "com.syretec.ACTION_ALARM_Up";
-                prayerTimeDate = Convert.ToDateTime(generalMethods.getAzkarUpTime(context));
+                azkarTimeDate = Convert.ToDateTime(generalMethods.getAzkarUpTime(context));
                 calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis();
-                calendar.Set(Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
-                calendar.Set(Java.Util.CalendarField.Minute, prayerTimeDate.Minute);
+                calendar.Set(Java.Util.CalendarField.HourOfDay, azkarTimeDate.Hour);
+                calendar.Set(Java.Util.CalendarField.Minute, azkarTimeDate.Minute);
                 calendar.Set(Java.Util.CalendarField.Second, 0);
                 if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis())
                     calendar.Add(Java.Util.CalendarField.DayOfYear, 1);
-                intent_1_nextDay.SetAction(AlarmName);
-                PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, intentRandomCode, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
+                alarmIntent.SetAction(AlarmName);
+                PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, requestCode, alarmIntent, PendingIntentFlags.CancelCurrent);
                 alarmManager.SetRepeating(AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
             }
 
             if (isAlarmActive[3] == true)
             {
-                intentRandomCode = 3003;
+                requestCode = 3003;
                 AlarmName = "com.syretec.ACTION_ALARM_Sleep";
-                prayerTimeDate = Convert.ToDateTime(generalMethods.getAzkarSleepTime(context));
+                azkarTimeDate = Convert.ToDateTime(generalMethods.getAzkarSleepTime(context));
                 calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis();
-                calendar.Set(Java.Util.CalendarField.HourOfDay, prayerTimeDate.Hour);
-                calendar.Set(Java.Util.CalendarField.Minute, prayerTimeDate.Minute);
+                calendar.Set(Java.Util.CalendarField.HourOfDay, azkarTimeDate.Hour);
+                calendar.Set(Java.Util.CalendarField.Minute, azkarTimeDate.Minute);
                 calendar.Set(Java.Util.CalendarField.Second, 0);
                 if (calendar.TimeInMillis < Java.Lang.JavaSystem.CurrentTimeMillis())
                     calendar.Add(Java.Util.CalendarField.DayOfYear, 1);
-                intent_1_nextDay.SetAction(AlarmName);
-                PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, intentRandomCode, intent_1_nextDay, PendingIntentFlags.CancelCurrent);
+                alarmIntent.SetAction(AlarmName);
+                PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, requestCode, alarmIntent, PendingIntentFlags.CancelCurrent);
                 alarmManager.SetRepeating(AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
             }
 

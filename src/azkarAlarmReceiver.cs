@@ -19,11 +19,11 @@ namespace slidingTap
         public override void OnReceive(Context context, Intent intent)
         {
 
-            string s = "";
+            string message = "";
 
             // Stays -1 for an action outside the four handled ones, and the notification is still
             // posted with empty text.
-            int i = -1;
+            int notificationId = -1;
             sq = new QuranDB();
             // Indexes 0–2 below assume the prayers table has at least three rows; fewer throws
             // ArgumentOutOfRangeException.
@@ -32,8 +32,8 @@ namespace slidingTap
 
             if (intent.Action.Equals("com.syretec.ACTION_ALARM_Sabah"))
             {
-                s = "عزيزي المسلم حان الان وقت اذكار الصباح";
-                i = 11;
+                message = "عزيزي المسلم حان الان وقت اذكار الصباح";
+                notificationId = 11;
                 notifyIntent.PutExtra("titel", table[2].pName);
                 notifyIntent.PutExtra("details", table[2].details);
 
@@ -41,24 +41,24 @@ namespace slidingTap
             }
             else if (intent.Action.Equals("com.syretec.ACTION_ALARM_Masa"))
             {
-                s = "عزيزي المسلم حان الان وقت اذكار المساء";
-                i = 22;
+                message = "عزيزي المسلم حان الان وقت اذكار المساء";
+                notificationId = 22;
                 notifyIntent.PutExtra("titel", table[2].pName);
                 notifyIntent.PutExtra("details", table[2].details);
 
             }
             else if (intent.Action.Equals("com.syretec.ACTION_ALARM_Up"))
             {
-                s = "عزيزي المسلم حان الان وقت اذكار الاستيقاظ";
-                i = 33;
+                message = "عزيزي المسلم حان الان وقت اذكار الاستيقاظ";
+                notificationId = 33;
                 notifyIntent.PutExtra("titel", table[0].pName);
                 notifyIntent.PutExtra("details", table[0].details);
 
             }
             else if (intent.Action.Equals("com.syretec.ACTION_ALARM_Sleep"))
             {
-                s = "عزيزي المسلم حان الان وقت اذكار النوم";
-                i = 44;
+                message = "عزيزي المسلم حان الان وقت اذكار النوم";
+                notificationId = 44;
                 notifyIntent.PutExtra("titel", table[1].pName);
                 notifyIntent.PutExtra("details", table[1].details);
 
@@ -66,13 +66,13 @@ namespace slidingTap
            
                 // The notification id is the request code, so each remembrance kind has its own
                 // PendingIntent and tapping an older one opens its own extras.
-                PendingIntent pendingIntent = PendingIntent.GetActivity(context, i, notifyIntent, PendingIntentFlags.UpdateCurrent);
-                Notification n = new Notification.Builder(context).SetContentIntent(pendingIntent).SetContentTitle("موعد الأذكار").SetContentText(s).SetAutoCancel(true).SetPriority((int)NotificationPriority.High).SetVibrate(new long[0]).SetDefaults(NotificationDefaults.Sound).SetSmallIcon(Resource.Drawable.icon).Build();
+                PendingIntent pendingIntent = PendingIntent.GetActivity(context, notificationId, notifyIntent, PendingIntentFlags.UpdateCurrent);
+                Notification n = new Notification.Builder(context).SetContentIntent(pendingIntent).SetContentTitle("موعد الأذكار").SetContentText(message).SetAutoCancel(true).SetPriority((int)NotificationPriority.High).SetVibrate(new long[0]).SetDefaults(NotificationDefaults.Sound).SetSmallIcon(Resource.Drawable.icon).Build();
 
                 NotificationManager notificationManager = context.GetSystemService(Context.NotificationService) as NotificationManager;
                 // Ids 11, 22, 33 and 44 keep each remembrance kind separate from the prayer ids
                 // 0–5.
-                notificationManager.Notify(i, n);
+                notificationManager.Notify(notificationId, n);
             
 
 

@@ -47,7 +47,7 @@ namespace slidingTap
         /// release the player or cancel the download.
         /// </summary>
         bool cancelPrepar = false;
-        string text1;
+        string soraName;
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
             int itemId = item.ItemId;
@@ -77,7 +77,7 @@ namespace slidingTap
         {
             base.OnCreate(savedInstanceState);
             ActionBar.SetDisplayHomeAsUpEnabled(true);
-            text1 = Intent.GetStringExtra("titel") ?? "Data not available";
+            soraName = Intent.GetStringExtra("titel") ?? "Data not available";
             int details = Intent.GetIntExtra("details", 0);
             ServerName = Intent.GetStringExtra("ServerName") ?? "Data not available";
             String soraNO = "";
@@ -95,7 +95,7 @@ namespace slidingTap
             {
                 soraNO = details + "";
             }
-            this.Title = "الاستماع الى سورة " + text1;
+            this.Title = "الاستماع الى سورة " + soraName;
             SetContentView(Resource.Layout.playerActivity);
             AdView adView = FindViewById<AdView>(Resource.Id.adViewU);
             AdRequest adRequest = new AdRequest.Builder().Build();
@@ -196,7 +196,7 @@ namespace slidingTap
                     // refreshes the pending intent's extras.
                     int mynotificationID = 10;
                     Intent resultIntent = new Intent(this, typeof(playerActivity));
-                    resultIntent.PutExtra("titel", text1);
+                    resultIntent.PutExtra("titel", soraName);
                     resultIntent.PutExtra("details", Intent.GetIntExtra("details", 0));
                     resultIntent.PutExtra("ServerName", ServerName);
                     var pendingIntent = PendingIntent.GetActivity(this, 11, resultIntent, PendingIntentFlags.UpdateCurrent);
@@ -255,14 +255,14 @@ namespace slidingTap
                 // Position in ms. 75000 shows "1:15", 3725000 shows "1:2:5"; parts are not
                 // zero-padded, so 65000 shows "1:5".
                 seekBar1.Progress = player.CurrentPosition;
-                var t = TimeSpan.FromMilliseconds(player.CurrentPosition);
-                if (t.Hours > 0)
+                var position = TimeSpan.FromMilliseconds(player.CurrentPosition);
+                if (position.Hours > 0)
                 {
-                    txt1.Text = $"{t.Hours}:{t.Minutes}:{t.Seconds}";
+                    txt1.Text = $"{position.Hours}:{position.Minutes}:{position.Seconds}";
                 }
                 else
                 {
-                    txt1.Text = $"{t.Minutes}:{t.Seconds}";
+                    txt1.Text = $"{position.Minutes}:{position.Seconds}";
                 }
             });
         }
@@ -346,14 +346,14 @@ namespace slidingTap
             // Duration in ms, for example 300000 shows "5:0".
             seekBar1.Max = player.Duration;
 
-            var t = TimeSpan.FromMilliseconds(player.Duration);
-            if (t.Hours > 0)
+            var duration = TimeSpan.FromMilliseconds(player.Duration);
+            if (duration.Hours > 0)
             {
-                txt2.Text = $"{t.Hours}:{t.Minutes}:{t.Seconds}";
+                txt2.Text = $"{duration.Hours}:{duration.Minutes}:{duration.Seconds}";
             }
             else
             {
-                txt2.Text = $"{t.Minutes}:{t.Seconds}";
+                txt2.Text = $"{duration.Minutes}:{duration.Seconds}";
             }
             txt1.Text = "0:0";
         }

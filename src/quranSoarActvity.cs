@@ -123,13 +123,13 @@ namespace slidingTap
         private void List_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
          
-            Intent intent1 = new Intent(this, typeof(playerActivity));
+            Intent intent = new Intent(this, typeof(playerActivity));
             // Position indexes table, the same list bound to the adapter.
-            intent1.PutExtra("titel", table[e.Position].sName);
-            intent1.PutExtra("details", table[e.Position].sNo);
-            intent1.PutExtra("ServerName", ServerName);
+            intent.PutExtra("titel", table[e.Position].sName);
+            intent.PutExtra("details", table[e.Position].sNo);
+            intent.PutExtra("ServerName", ServerName);
 
-            this.StartActivity(intent1);
+            this.StartActivity(intent);
 
         }
 

@@ -32,8 +32,8 @@ namespace slidingTap
                 SetContentView(Resource.Layout.splashActivity);
                 // Both copies run on the UI thread before the delay, so the database and azan file
                 // exist before MainActivity starts.
-                inStart();
-                inStart2();
+                copyDatabase();
+                copyAzanSound();
 
                 firstTime = false;
                 // Splash stays for 2000 ms, then MainActivity opens and this activity closes.
@@ -46,8 +46,8 @@ namespace slidingTap
             }
             else
             {
-                Intent intent2 = new Intent(this, typeof(MainActivity));
-                this.StartActivity(intent2);
+                Intent intent = new Intent(this, typeof(MainActivity));
+                this.StartActivity(intent);
                 Finish();
             }
           
@@ -59,7 +59,7 @@ namespace slidingTap
         /// Copies QuranDB.db3 from assets to the Personal folder, where the app reads it; skipped
         /// once the file exists.
         /// </summary>
-        private void inStart()
+        private void copyDatabase()
         {
             String destinationFile = System.IO.Path.Combine(
                     System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "QuranDB.db3");
@@ -95,7 +95,7 @@ namespace slidingTap
         /// <summary>
         /// Same one-time copy for the azan sound that azanActivity plays from this path.
         /// </summary>
-        private void inStart2()
+        private void copyAzanSound()
         {
             String destinationFile = System.IO.Path.Combine(
                     System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "azan1.mp3");

@@ -529,7 +529,7 @@ namespace slidingTap.helperClasses
                 Latitude = la;
             }
             int Year = 0, Month = 0, Day = 0;
-            double timeZone2=0;
+            double timeZoneHours=0;
             System.DateTime dt = DateTime.Now;
             Year = dt.Year;
             Month = dt.Month;
@@ -538,11 +538,11 @@ namespace slidingTap.helperClasses
             // used, in hours with their fraction: an offset of +5:30 yields 5.5.
             if(timeZone==100)
             {
-                timeZone2 = System.TimeZone.CurrentTimeZone.GetUtcOffset(new DateTime(Year, Month, Day)).TotalHours;
+                timeZoneHours = System.TimeZone.CurrentTimeZone.GetUtcOffset(new DateTime(Year, Month, Day)).TotalHours;
             }
             else
             {
-                timeZone2 = timeZone;
+                timeZoneHours = timeZone;
             }
                 var mPrayMethod = getAppliedPrayMethod(context);
             int prayTimeMathod;
@@ -592,7 +592,7 @@ namespace slidingTap.helperClasses
             {
                 pt.setTimeFormat(1);
             }
-            string[] times = pt.getDatePrayerTimes(Year, Month, Day, Latitude, Longitude, timeZone2);
+            string[] times = pt.getDatePrayerTimes(Year, Month, Day, Latitude, Longitude, timeZoneHours);
             string[] mTimePray = new string[6];
             for (int i = 0; i < 6; ++i)
             {
