@@ -47,10 +47,9 @@ namespace slidingTap
 			// database.
 			if (douaTitel == "Data not available") {
 				QuranDB quranDB = new QuranDB ();
-				prayesTable pp = new prayesTable();
-				pp=quranDB.selectPrayeByID(2);
-				TVdouatitle.Text = pp.pName;
-				TVdouadetails.Text = pp.details;
+				prayesTable prayer = quranDB.selectPrayeByID(2);
+				TVdouatitle.Text = prayer.pName;
+				TVdouadetails.Text = prayer.details;
 
 			} else {
 				TVdouatitle.Text = "";

@@ -123,7 +123,6 @@ namespace slidingTap
         private JavaList<Android.Support.V4.App.Fragment> getFragments()
         {
             JavaList<Android.Support.V4.App.Fragment> frag = new JavaList<Android.Support.V4.App.Fragment>();
-            speakersFragment speakers = new speakersFragment();
             frag.Add(new speakersFragment());
             frag.Add(new adaayFragment());
             frag.Add(new followFragment());

@@ -55,9 +55,7 @@ namespace slidingTap
             sq = new QuranDB();
             // An empty filter is passed to selectCityNew to fill the initial list.
             cityList = sq.selectCityNew("");
-            // These placeholder entries are cleared before the adapter is built, so they never
-            // appear.
-            table = new List<string>() { "name1", "name2", "name3", "name4" };
+            table = new List<string>();
             cityTxt.TextChanged += CityTxt_TextChanged;
             
             table.Clear();

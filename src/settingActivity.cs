@@ -127,29 +127,24 @@ namespace slidingTap
 				// time zone; "auto" saves GPS coordinates and takes the zone from the device.
 				locationWayDilogFragment.NewInstance (delegate (string result) {
 					if (result == "manual") {
-						cityDialogFragment.NewInstance (delegate (newCityTb result2) {
-							locationTxt.Text = result2.cityName + " ( " + result2.countryName + " ) ";
-							generalMethods.setCity(this,result2.cityName + " ( " + result2.countryName + " ) ");
-							generalMethods.setLocation(this,result2.longitude , result2.latitude );
-							generalMethods.setTimeZone(this,result2.timeZone);
+						cityDialogFragment.NewInstance (delegate (newCityTb city) {
+							locationTxt.Text = city.cityName + " ( " + city.countryName + " ) ";
+							generalMethods.setCity(this,city.cityName + " ( " + city.countryName + " ) ");
+							generalMethods.setLocation(this,city.longitude , city.latitude );
+							generalMethods.setTimeZone(this,city.timeZone);
 						}).Show (FragmentManager, "city");
 					}
 					else if(result =="auto")
 					{
-						googleLocationDialogFragment.NewInstance (delegate (Android.Locations.Location result3) {
+						googleLocationDialogFragment.NewInstance (delegate (Android.Locations.Location currentLocation) {
 							// Longitude comes before latitude in the label, matching the argument
 							// order of setLocation.
-							locationTxt.Text = " موقعك الحالي  : " +result3.Longitude+","+result3.Latitude;
-							generalMethods.setCity(this," موقعك الحالي  : " +result3.Longitude+","+result3.Latitude);
-							generalMethods.setLocation(this, result3.Longitude,result3.Latitude);
-							int y=0,m=0,d=0;
-							DateTime now=DateTime.Now;
-							y=now.Year;
-							m=now.Month;
-							d=now.Day;
+							locationTxt.Text = " موقعك الحالي  : " +currentLocation.Longitude+","+currentLocation.Latitude;
+							generalMethods.setCity(this," موقعك الحالي  : " +currentLocation.Longitude+","+currentLocation.Latitude);
+							generalMethods.setLocation(this, currentLocation.Longitude,currentLocation.Latitude);
 							// The device's UTC offset for today is stored with its minutes, so a
 							// +5:30 offset is saved as 5.5.
-							generalMethods.setTimeZone(this,TimeZone.CurrentTimeZone.GetUtcOffset (new DateTime(y,m,d)).TotalHours);
+							generalMethods.setTimeZone(this,TimeZone.CurrentTimeZone.GetUtcOffset (DateTime.Today).TotalHours);
 							Toast.MakeText (this, "تم تحديد الموقع بنجاح..", ToastLength.Short).Show ();
 						}).Show(FragmentManager,"googlelocation");
 					}
@@ -326,7 +321,7 @@ namespace slidingTap
 			{
 				if(!azkarSabahCk.Checked){
 					azkarSabahCk.Checked=true;
-					TimePickerFragment frag3=TimePickerFragment.NewInstance(delegate (string time) {
+					TimePickerFragment picker=TimePickerFragment.NewInstance(delegate (string time) {
 						azkarSabahTxt.Text=time;
 						generalMethods.setAzkarSabahTime(this,time);
 					});
@@ -334,7 +329,7 @@ namespace slidingTap
 					// morning alarm; the checkbox and the saved flag are already true even if the
 					// picker is cancelled.
 					currentOpenDilog=0;
-					frag3.Show(FragmentManager,TimePickerFragment.TAG);
+					picker.Show(FragmentManager,TimePickerFragment.TAG);
 
 				}else{
 					azkarSabahCk.Checked=false;
@@ -353,13 +348,13 @@ namespace slidingTap
 			{
 				if(!azkarMasaCk.Checked){
 					azkarMasaCk.Checked=true;
-					TimePickerFragment frag3=TimePickerFragment.NewInstance(delegate (string time) {
+					TimePickerFragment picker=TimePickerFragment.NewInstance(delegate (string time) {
 						azkarMasaTxt.Text=time;
 						generalMethods.setAzkarMasaTime(this,time);
 					});
 					// Index 1 ties this picker to the evening alarm in OnDismiss.
 					currentOpenDilog=1;
-					frag3.Show(FragmentManager,TimePickerFragment.TAG);
+					picker.Show(FragmentManager,TimePickerFragment.TAG);
 
 				}else{
 					azkarMasaCk.Checked=false;
@@ -374,13 +369,13 @@ namespace slidingTap
 			{
 				if(!azkarUpCk.Checked){
 					azkarUpCk.Checked=true;
-					TimePickerFragment frag3=TimePickerFragment.NewInstance(delegate (string time) {
+					TimePickerFragment picker=TimePickerFragment.NewInstance(delegate (string time) {
 						azkarUpTxt.Text=time;
 						generalMethods.setAzkarUpTime(this,time);
 					});
 					// Index 2 ties this picker to the wake-up alarm in OnDismiss.
 					currentOpenDilog=2;
-					frag3.Show(FragmentManager,TimePickerFragment.TAG);
+					picker.Show(FragmentManager,TimePickerFragment.TAG);
 
 				}else{
 					azkarUpCk.Checked=false;
@@ -395,13 +390,13 @@ namespace slidingTap
 			{
 				if(!azkarSleepCk.Checked){
 					azkarSleepCk.Checked=true;
-					TimePickerFragment frag3=TimePickerFragment.NewInstance(delegate (string time) {
+					TimePickerFragment picker=TimePickerFragment.NewInstance(delegate (string time) {
 						azkarSleepTxt.Text=time;
 						generalMethods.setAzkarSleepTime(this,time);
 					});
 					// Index 3 ties this picker to the sleep alarm in OnDismiss.
 					currentOpenDilog=3;
-					frag3.Show(FragmentManager,TimePickerFragment.TAG);
+					picker.Show(FragmentManager,TimePickerFragment.TAG);
 
 				}else{
 					azkarSleepCk.Checked=false;
@@ -451,13 +446,13 @@ namespace slidingTap
 
 		/// <summary>
 		/// Forwards every result to the "googlelocation" fragment, so that tag must be the only
-		/// caller of StartActivityForResult here; with no such fragment showing, frag3 is null and
-		/// this throws.
+		/// caller of StartActivityForResult here; with no such fragment showing, locationFragment is
+		/// null and this throws.
 		/// </summary>
 		protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
 		{
-			var frag3=(googleLocationDialogFragment)FragmentManager.FindFragmentByTag("googlelocation");
-			frag3.MyOnActivityResult (requestCode, resultCode, data);
+			var locationFragment=(googleLocationDialogFragment)FragmentManager.FindFragmentByTag("googlelocation");
+			locationFragment.MyOnActivityResult (requestCode, resultCode, data);
 
 			
 

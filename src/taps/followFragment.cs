@@ -38,9 +38,9 @@ namespace slidingTap.taps
                         // Runs when a surah is picked; the aya dialog is only opened from here, so
                         // it always receives a chosen surah's count, number and name.
                         ayaDialogFragment tAyaDialog = ayaDialogFragment.NewInstance
-                        (new Action<DbHelper.followTable>((result2) => {
-                                sq.InsertFollow(result2.sName, result2.sAya, result2.sNo);
-                                // Reselect instead of appending result2 so the new row carries the
+                        (new Action<DbHelper.followTable>((follow) => {
+                                sq.InsertFollow(follow.sName, follow.sAya, follow.sNo);
+                                // Reselect instead of appending follow so the new row carries the
                                 // Id and date the database assigns.
                                 table = sq.SelectFollow();
                                 bindAdbt(table);
@@ -131,14 +131,11 @@ namespace slidingTap.taps
                     view = context.LayoutInflater.Inflate(Resource.Layout.followTable, null);
                 view.FindViewById<TextView>(Resource.Id.tapName).Text = item.sName;
                 view.FindViewById<TextView>(Resource.Id.txtAya).Text = item.sAya.ToString();
-                DateTime st;
-                st = new DateTime();
                 // sDate must be parseable by Convert.ToDateTime under the current culture,
                 // otherwise GetView throws; a null sDate yields DateTime.MinValue.
-                st = Convert.ToDateTime(item.sDate);
-                string res = "";
-                    // Date and time on two lines, e.g. 2:05 PM shows as "2:05 PM".
-                    res = st.ToString("yyyy/M/d") + "\r\n" + st.ToString("h:mm tt");
+                DateTime st = Convert.ToDateTime(item.sDate);
+                // Date and time on two lines, e.g. 2:05 PM shows as "2:05 PM".
+                string res = st.ToString("yyyy/M/d") + "\r\n" + st.ToString("h:mm tt");
                 view.FindViewById<TextView>(Resource.Id.txtDate).Text = res;
                 return view;
 

@@ -71,7 +71,6 @@ namespace slidingTap.taps
             var v = inflater.Inflate(Resource.Layout.prayTimeFragment, container, false);
             txt = v.FindViewById<TextView>(Resource.Id.txtInfo);
             list = v.FindViewById<ListView>(Resource.Id.listQuranname);
-            //--------1- get current prayTime --------
             if (checkLocation())
             {
                 firstTime = true;
@@ -118,13 +117,13 @@ namespace slidingTap.taps
         {
             if (checkexistAlarm(e.Position))
             {
-                saveDate(e.Position, false);
+                saveAlarmState(e.Position, false);
                 stopAlarm(e.Position);
                 Toast.MakeText(this.Activity, "تم الغاء التنبيه", ToastLength.Short).Show();
             }
             else
             {
-                saveDate(e.Position, true);
+                saveAlarmState(e.Position, true);
                 startAlarm(e.Position);
                 Toast.MakeText(this.Activity,"تم تفعيل التنبيه", ToastLength.Short).Show();
             }
@@ -133,7 +132,7 @@ namespace slidingTap.taps
 
         }
 
-        private void saveDate(int position,bool v)
+        private void saveAlarmState(int position,bool v)
         {
             ISharedPreferencesEditor editor =
                 PreferenceManager.GetDefaultSharedPreferences(this.Activity).Edit();
@@ -229,9 +228,7 @@ namespace slidingTap.taps
             // The false argument asks for times in a form Convert.ToDateTime can parse to take
             // hour and minute.
             var array = generalMethods.GetPrayTime(false,this.Activity);
-            DateTime tDateTime;
-            tDateTime = new DateTime();
-            tDateTime = Convert.ToDateTime(array[id]);
+            DateTime tDateTime = Convert.ToDateTime(array[id]);
 
             Java.Util.Calendar calendar = Java.Util.Calendar.GetInstance(Java.Util.TimeZone.Default);
             calendar.TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis();
