@@ -303,8 +303,7 @@ namespace slidingTap.helperClasses
             // CancelCurrent replaces any earlier PendingIntent with the same code, so a
             // rescheduled prayer keeps only one alarm.
             var pendingIntent = PendingIntent.GetBroadcast(context, newAlarmID, intent, PendingIntentFlags.CancelCurrent);
-            // The interval is 86,400,000 ms, which is 24 hours.
-            alarmManager.SetRepeating(AlarmType.RtcWakeup, calendar.TimeInMillis, 1000 * 60 * 60 * 24, pendingIntent);
+            alarmManager.SetRepeating(AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
         }
         /// <summary>
         /// The action and request code must equal those in startAlarm, because AlarmManager.Cancel
@@ -445,7 +444,7 @@ namespace slidingTap.helperClasses
             var intent = new Intent(context, typeof(azkarAlarmReceiver));
             intent.SetAction(alarmName);
             var pendingIntent = PendingIntent.GetBroadcast(context, newAlarmID, intent, PendingIntentFlags.CancelCurrent);
-            alarmManager.SetRepeating(AlarmType.RtcWakeup, calendar.TimeInMillis, 1000 * 60 * 60 * 24, pendingIntent);
+            alarmManager.SetRepeating(AlarmType.RtcWakeup, calendar.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
         }
         /// <summary>
         /// The action and request code must equal those in startAzkarAlarm for the cancel to match.

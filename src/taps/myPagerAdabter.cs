@@ -34,9 +34,8 @@ namespace slidingTap.taps
 
         public override int GetItemPosition(Java.Lang.Object @object)
         {
-            // -2 is PagerAdapter.POSITION_NONE, so every fragment is treated as changed and
-            // recreated when the adapter is notified.
-            return -2;
+            // Every fragment is treated as changed and recreated when the adapter is notified.
+            return PositionNone;
         }
     }
 }

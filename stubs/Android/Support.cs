@@ -24,6 +24,7 @@ namespace Android.Support.V4.App
 
     public abstract class PagerAdapter : Java.Lang.Object
     {
+        public const int PositionNone = -2;
         public abstract int Count { get; }
         public virtual int GetItemPosition(Java.Lang.Object @object) => -1;
     }
