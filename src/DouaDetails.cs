@@ -40,9 +40,6 @@ namespace slidingTap
         private string titel;
         private string details;
         #endregion
-        #region On create
-
-        #endregion
 
 
 
